@@ -13,7 +13,7 @@ public class IntGuiGui : GuiGuiBase {
     #region Methods
     public void SetControlMechanismToTouch() { MainViewController.ControlMechanismView.SetActiveControlMechanism(IntGuiControlMechanismView.ControlMechanisms.Touch); }
     public void SetControlMechanismToGyro() { MainViewController.ControlMechanismView.SetActiveControlMechanism(IntGuiControlMechanismView.ControlMechanisms.Gyro); }
-    public void ShowTutorial() { TutorialViewController.SetViewState(AppGuiTutorialViewController.States.Show); }
+    public void ShowTutorial() { TutorialViewController.SetViewState(IntGuiTutorialViewController.ViewStateMain); }
     public void FadeInOutCamera(bool shouldFadeInElseOut, bool shouldAnimate = true) {
         CameraFadeViewController.SetViewState(shouldFadeInElseOut ? AppGuiFadeViewController.States.FadedIn : AppGuiFadeViewController.States.FadedOut,
                                               shouldAnimate);
