@@ -31,6 +31,16 @@ public static class Player
     /// </summary>
     public static string Start(params string[] args)
     {
+        (AppController.Scenes scene, string file) = Setup(args);
+        Scenes.Load(scene);
+        return file;
+    }
+
+    /// <summary>
+    /// Applies the options to the device; returns the first scene and the commands file.
+    /// </summary>
+    public static (AppController.Scenes, string) Setup(params string[] args)
+    {
         var platform = RuntimePlatform.Android;
         int width = 2048, height = 1536;
         float dpi = 264;
@@ -70,8 +80,7 @@ public static class Player
         Engine.UsePreferencesFile(prefs);
         Engine.SetTouches();
         Engine.SetAttitude(Vector3.zero);
-        Scenes.Load(Enum.Parse<AppController.Scenes>(scene));
-        return file;
+        return (Enum.Parse<AppController.Scenes>(scene), file);
     }
 
     public static void Run(string command)

@@ -306,13 +306,13 @@ namespace UnityEngine
             }
             if (obj is GameObject gameObject)
             {
-                foreach (Transform child in gameObject.transform.children.ToArray())
-                {
-                    DestroyNow(child.gameObject);
-                }
                 foreach (Component component in gameObject.components.ToArray())
                 {
                     DestroyNow(component);
+                }
+                foreach (Transform child in gameObject.transform.children.ToArray())
+                {
+                    DestroyNow(child.gameObject);
                 }
                 gameObject.destroyed = true;
                 gameObject.transform.parent?.children.Remove(gameObject.transform);
