@@ -19,9 +19,16 @@ public static class Player
         TextReader input = file == null ? Console.In : new StreamReader(file);
         for (string line; (line = input.ReadLine()) != null;)
         {
-            if (line.Trim().Length > 0 && !line.StartsWith("#"))
+            try
             {
-                Run(line);
+                if (line.Trim().Length > 0 && !line.StartsWith("#"))
+                {
+                    Run(line);
+                }
+            }
+            catch (ArgumentException e)
+            {
+                Console.WriteLine(e.Message);
             }
         }
     }

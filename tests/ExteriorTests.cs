@@ -37,6 +37,15 @@ public class ExteriorTests : Play
         Assert.Equal(ExtGuiLocateTargetViewController.ViewStateNone, LocateView.ViewState);
         Run("wait 0.2");
         Assert.Equal(ExtGuiLocateTargetViewController.ViewStateMain, LocateView.ViewState);
+        Transform instructions = LocateView.TargetInstructions.transform;
+        Run("wait 0.5");
+        Assert.Equal(-250f, instructions.localPosition.y);
+
+        // Presented again, the instructions wait 1.6 s before they slide in.
+        Run("target found", "wait 1", "target lost", "wait 1");
+        Assert.Equal((ExtGuiLocateTargetViewController.ViewStateMain, -500f), (LocateView.ViewState, instructions.localPosition.y));
+        Run("wait 1.7");
+        Assert.Equal(-250f, instructions.localPosition.y);
     }
 
     [Fact]

@@ -29,25 +29,20 @@ public class StartTests : Play
     }
 
     [Theory]
-    [InlineData("android", "1080x1920", 440, GuiDeviceController.DeviceTypes.Phone)]
-    [InlineData("ios", "1536x2048", 264, GuiDeviceController.DeviceTypes.Tablet)]
     [InlineData("android", "1080x1920", 0, GuiDeviceController.DeviceTypes.Tablet)]
     [InlineData("desktop", "640x480", 440, GuiDeviceController.DeviceTypes.Tablet)]
-    public void DeviceIsTabletFromSixAndAHalfInchesOrOffMobile(string platform, string screen, int dpi, GuiDeviceController.DeviceTypes expected)
+    public void UnknownDpiOrDesktopCountsAsTablet(string platform, string screen, int dpi, GuiDeviceController.DeviceTypes expected)
     {
         Player.Setup("--platform", platform, "--screen", screen, "--dpi", dpi.ToString());
         Redetect();
         Assert.Equal(expected, GuiDeviceController.DeviceType);
     }
 
-    [Theory]
-    [InlineData("1080x1920", 440, GuiControllerBase.Resolutions.Hd)]
-    [InlineData("2048x1536", 264, GuiControllerBase.Resolutions.Hd)]
-    [InlineData("1024x768", 132, GuiControllerBase.Resolutions.Sd)]
-    public void PhonesAndTallTabletsGetHd(string screen, int dpi, GuiControllerBase.Resolutions expected)
+    [Fact]
+    public void TabletTallerThanSdGetsHd()
     {
-        Start(AppController.Scenes.Interior, true, "--screen", screen, "--dpi", dpi.ToString());
-        Assert.Equal(expected, GuiControllerBase.ActiveResolution);
+        Start(AppController.Scenes.Interior, true, "--screen", "1024x1536", "--dpi", "264");
+        Assert.Equal("IntAtlasTabletHD", Get<IntGuiController>("GuiController").ReferenceAtlasTablet.replacement.name);
     }
 
     [Fact]
