@@ -157,6 +157,7 @@ public static class Player
     private static string Value(Component component, MemberInfo member)
     {
         object value = member is FieldInfo f ? f.GetValue(component) : ((PropertyInfo)member).GetValue(component);
+        // A material shows as its colour.
         value = value is Material material ? material.color : value;
         bool plain = value is IConvertible || value is Vector2 || value is Vector3 || value is Color;
         return plain ? " " + member.Name + "=" + Convert.ToString(value, CultureInfo.InvariantCulture) : null;

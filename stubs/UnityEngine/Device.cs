@@ -24,7 +24,8 @@ namespace UnityEngine
     public static class Application
     {
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
-        public static bool isEditor { get; internal set; }
+        /// <summary>The player is a device build.</summary>
+        public static bool isEditor => false;
 
         public static void LoadLevel(int index) => Engine.LoadLevel(index);
 

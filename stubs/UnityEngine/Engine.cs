@@ -72,11 +72,10 @@ namespace UnityEngine
             Screen.dpi = dpi;
         }
 
-        public static void SetDevice(RuntimePlatform platform, bool supportsGyroscope, bool isEditor = false)
+        public static void SetDevice(RuntimePlatform platform, bool supportsGyroscope)
         {
             Application.platform = platform;
             SystemInfo.supportsGyroscope = supportsGyroscope;
-            Application.isEditor = isEditor;
         }
 
         public static void SetTouches(params Touch[] touches) => Input.touches = touches;
