@@ -116,11 +116,10 @@ namespace UnityEngine
 
         private static object Parse(Type type, string value, Dictionary<string, GameObject> byName)
         {
-            float[] n = type == typeof(string) ? null : value.Split(',').Select(v => float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0).ToArray();
+            string[] items = value.Split(',');
             if (type.IsArray)
             {
-                Array array = Array.CreateInstance(type.GetElementType(), value.Split(',').Length);
-                string[] items = value.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
                 for (int i = 0; i < items.Length; i++)
                 {
                     array.SetValue(Parse(type.GetElementType(), items[i], byName), i);
@@ -139,6 +138,11 @@ namespace UnityEngine
             {
                 return bool.Parse(value);
             }
+            if (type == typeof(string))
+            {
+                return value;
+            }
+            float[] n = items.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector3))
             {
                 return new Vector3(n[0], n[1], n[2]);
@@ -147,7 +151,7 @@ namespace UnityEngine
             {
                 return new Color(n[0], n[1], n[2], n[3]);
             }
-            return type == typeof(string) ? value : Convert.ChangeType(n[0], type, CultureInfo.InvariantCulture);
+            return Convert.ChangeType(n[0], type, CultureInfo.InvariantCulture);
         }
 
         private static object Reference(GameObject gameObject, Type type) =>
