@@ -34,10 +34,15 @@ public static class Scenes
         carController.Colours = new[] { Color.white, new Color(0.7f, 0.05f, 0.05f), Color.black, new Color(0.75f, 0.75f, 0.78f), new Color(0.1f, 0.2f, 0.6f), new Color(0.25f, 0.25f, 0.27f) };
         carController.BodyMaterial = new Material { name = "Body", color = carController.Colours[0] };
         carController.HotspotController = Child(car, "HotspotController").AddComponent<ExtHotspotController>();
-        GameObject hotspot = Child(carController.HotspotController.gameObject, nameof(ExtHotspot.Hotspots.HighClassInside));
-        hotspot.SetActive(false);
-        carController.HotspotController.Hotspots = new[] { hotspot.AddComponent<ExtHotspot>() };
-        carController.HotspotController.Hotspots[0].Hotspot = ExtHotspot.Hotspots.HighClassInside;
+        var features = System.Enum.GetValues<ExtHotspot.Hotspots>();
+        carController.HotspotController.Hotspots = new ExtHotspot[features.Length];
+        for (int i = 0; i < features.Length; i++)
+        {
+            GameObject hotspot = Child(carController.HotspotController.gameObject, features[i].ToString());
+            hotspot.SetActive(false);
+            carController.HotspotController.Hotspots[i] = hotspot.AddComponent<ExtHotspot>();
+            carController.HotspotController.Hotspots[i].Hotspot = features[i];
+        }
 
         var gestures = new GameObject("GesturesController").AddComponent<ExtGesturesController>();
         gestures.CarController = carController;
