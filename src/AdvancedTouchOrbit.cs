@@ -62,10 +62,10 @@ public abstract class AdvancedTouchOrbit : MonoBehaviour
 	protected Vector2 mpos_actual;
 	protected Vector2 delta_mouse;
 	/// <summary>
-	/// Mirror factors default to -1; Start only changes mirror_y, to 1 when vertical_mirror is set,
-	/// so horizontal_mirror leaves the default unchanged.
+	/// Mirror factors: Start sets mirror_x to -1 when horizontal_mirror is set and mirror_y to 1
+	/// when vertical_mirror is set; otherwise they stay 1 and -1.
 	/// </summary>
-	protected int mirror_x = -1;
+	protected int mirror_x = 1;
 	protected int mirror_y = -1;
 	
 	public void SetInitialRotation(Vector3 eulerAngles)

@@ -46,9 +46,9 @@ public class GuiHorizontalAnchor : ApacheComponent
 	{
 		screenAspectRatio = (float)Screen.width / (float)Screen.height;
 
-		// Skips the work when the ratio is unchanged or still equals the design ratio, so the
-		// design position stays put.
-		if (screenAspectRatio == lastUpdateScreenAspectRatio || screenAspectRatio == DesignProperties.AspectRatio)
+		// Skips the work when the ratio is unchanged, or equals the design ratio before any move, so
+		// the design position stays put.
+		if (screenAspectRatio == lastUpdateScreenAspectRatio || (screenAspectRatio == DesignProperties.AspectRatio && lastUpdateScreenAspectRatio == 0))
 		{
 			return;
 		}

@@ -67,9 +67,10 @@ public class IntCameraRotationController : MonoBehaviour {
             CheckDrag();
             
             if (dragDistance > minDragFactrorToSwitchInputModes * Screen.width) {
-                // Clearing the start point marks this touch as used, so further Moved events yield
-                // -1 and the tween is not restarted every frame.
+                // Clearing the start point and the distance marks this touch as used, so the tween
+                // is not restarted on later frames of the same touch.
                 beginTouchPosition.x = beginTouchPosition.y = -1;
+                dragDistance = -1;
                 // The gyro stops writing rotation before the tween levels the roll, so the two do
                 // not fight.
                 gyro.enabled = false;

@@ -41,11 +41,16 @@ public class IntPanoramasController : ApacheComponent {
     #region Private Methods
     private void SetPanorama(Panoramas aPanorama, bool checkRedundantSet, Action onComplete = null) {
 
-        // Re-selecting the active colour returns early and never calls onComplete.
+        // Re-selecting the active colour loads nothing, but still calls onComplete.
         if (checkRedundantSet && ActivePanorama == aPanorama) {
+            if (onComplete != null) {
+                onComplete.Invoke();
+            }
             return;
         }
 
+        // A swap still under way is stopped, so only the latest panorama is instantiated.
+        StopAllCoroutines();
         StartCoroutine(SetPanoramaCoroutine(aPanorama, onComplete));
     }
 

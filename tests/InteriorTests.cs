@@ -37,13 +37,13 @@ public class InteriorTests : Play
     }
 
     [Fact]
-    public void PanoramaAskedTwiceIsNotLoadedAgain()
+    public void PanoramaAskedTwiceIsNotLoadedAgainButCompletes()
     {
         Start(AppController.Scenes.Interior);
         bool completed = false;
         Get<IntPanoramasController>("PanoramasController").SetPanorama(IntPanoramasController.Panoramas.Black, () => completed = true);
         Run("wait 0.2");
-        Assert.False(completed);
+        Assert.True(completed);
         Assert.True(Active("Panorama #1"));
     }
 
@@ -68,6 +68,11 @@ public class InteriorTests : Play
 
         Run("drag 1000 200 1000 1400 0.3", "wait 1");
         Assert.Equal(340f, Camera.eulerAngles.x, 2);
+
+        Scenes.Load(AppController.Scenes.Interior);
+        Orbit.settings.horizontal_mirror = false;
+        Run("drag 1200 768 1000 768 0.3");
+        Assert.InRange(Camera.eulerAngles.y, 360 - 30, 360 - 20);
     }
 
     [Fact]

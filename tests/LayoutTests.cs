@@ -17,6 +17,9 @@ public class LayoutTests : Play
         Assert.Equal(400, Player.Find("FeaturesButton", false).transform.localPosition.x);
         Assert.Equal(1366, Get<UISprite>("MainView/Bar").width);
         Assert.Equal(1266, Get<UISprite>("InstructionsBackground").width);
+
+        Run("screen 2048 1536", "wait 0.2");
+        Assert.Equal(-460, tutorialButton.localPosition.x);
     }
 
     [Theory]
